@@ -13,8 +13,7 @@ namespace Box.Edit.Services.PerUser
         {
             IBoxEditEnvironment boxEditEnvironment = new BoxEditEnvironmentPerUser();
             FileOperations fileOperations = new FileOperations();
-            UpgradeBase upgradeData = new Upgrade();
-            var upgradeService = new Box.Edit.UpgradeService.UpgradeService(boxEditEnvironment, new RegistryUtilities(), upgradeData.GetType(), fileOperations);         
+            var upgradeService = new Box.Edit.UpgradeService.UpgradeService(boxEditEnvironment, new RegistryUtilities(), typeof(Upgrade), fileOperations);         
             var thread = new Thread(upgradeService.Start);
             thread.Start();
         }
